@@ -62,7 +62,7 @@ public class BridgeMapListener : MonoBehaviour {
 
 	public void OnBackButtonClick()
 	{
-		Instantiate (Resources.Load ("Menus/Main Menu"));
+		Instantiate (Resources.Load ("Menus/MainMenu"));
 		// Destroys the whole root hierarchy, not just this object.
 		Destroy (gameObject.transform.root.gameObject);
 	}

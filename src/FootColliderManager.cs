@@ -26,6 +26,16 @@ public class FootColliderManager : MonoBehaviour {
 		}
 	}
 	
+	// After LevelFailed.resumeGame the feet collide again once elapseTime has run down.
+	void Update(){
+		if(!LevelFailed.isGameOver)
+			elapseTime = 3;
+		else if((elapseTime -= Time.deltaTime) <= 0){
+			LevelFailed.isGameOver = false;
+			enableColliders();
+		}
+	}
+	
 	void OnTriggerEnter(Collider collision){
 		
 		// Level, goal, ball and the player's own feet are ignored. Any other trigger counts as a

@@ -16,6 +16,7 @@ public class GameCenterManagerScript : MonoBehaviour {
 	private static extern void _displayLeaderBoard(string leaderBoard_id);
 	
 	void Awake() {
+		_authenticateLocalPlayer();
 	}
 	
 	// Use this for initialization
@@ -36,6 +37,8 @@ public class GameCenterManagerScript : MonoBehaviour {
 	}
 	
 	public static void UnlockAchievement(string achievement_id) {
+		Debug.Log ("UnlockAchievement");
+		_unlockAchievement(achievement_id);
 	}
 	
 	public static void DisplayLeaderBoard(string id) {
@@ -45,6 +48,8 @@ public class GameCenterManagerScript : MonoBehaviour {
 	}
 	
 	public static void DisplayAchievements() {
+		Debug.Log ("DisplayAchievements");
+		_displayAchievements();
 	}
 	
 }

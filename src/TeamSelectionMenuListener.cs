@@ -67,8 +67,8 @@ int uiflag = 0;
 		{
 			Destroy(closeBtn);
 		}
-		// Only a null team is replaced by the first entry.
-		if(GameConstants.mySelectedTeam == null)
+		// A team that is not stored yet is replaced by the first entry.
+		if(string.IsNullOrEmpty(GameConstants.mySelectedTeam))
 		{
 			GameConstants.mySelectedTeam = arrayOfTeamLogo[0];
 		}
@@ -102,7 +102,6 @@ int uiflag = 0;
 		// The logo is scaled to zero and then tweened back to full size over 0.05 s.
 		team1Logo.gameObject.transform.localScale =  new Vector3(0,0,0);
 		iTween.ScaleTo(team1Logo.gameObject,iTween.Hash("x",1,"y",1,"z",1, "Time",0.05f));
-		GameConstants.loadMySelectedTeam();
 		
 	}
 
@@ -135,6 +134,9 @@ int uiflag = 0;
 			name ="Name";
 			PlayerPrefs.SetString ("playerName", name);
 		}
+		// The chosen age option (1, 2 or 3) is stored beside the name, where Start restores it from.
+		age = option1.value ? 1 : option2.value ? 2 : 3;
+		PlayerPrefs.SetInt("playerAge", age);
 		GameConstants.saveMySelectedTeam();
         GameConstants.saveMySelectedTeam();
 		Debug.Log(GameConstants.mySelectedTeam);
