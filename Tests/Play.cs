@@ -45,9 +45,14 @@ static class Play
 	{
 		foreach (string command in commands)
 			Program.Do(command);
+		Assert.Empty(Engine.Errors);
 	}
 
-	public static void Wait(float seconds) => Program.Wait(seconds);
+	public static void Wait(float seconds)
+	{
+		Program.Wait(seconds);
+		Assert.Empty(Engine.Errors);
+	}
 	public static GameObject Find(string name) => Engine.Find(name);
 	public static T Get<T>(string name) => Find(name).GetComponent<T>();
 	public static Vector3 At(string name) => Find(name).transform.position;

@@ -75,7 +75,7 @@ namespace UnityEngine
 			Input.down.Clear();
 			Input.down.UnionWith(Input.pressed);
 			Input.pressed.Clear();
-			Each(b => !b.started, b => { b.started = true; Call(b, "Start"); });
+			Starts();
 			if (Time.timeScale > 0)
 			{
 				Each(b => b.started, b => Call(b, "FixedUpdate"));
@@ -103,7 +103,11 @@ namespace UnityEngine
 				Debug.Log("== scene " + name);
 				Spawn<Object>(() => { scenes[name](); return null; });
 			}
+			// What this frame made starts now, before any input reaches it.
+			Starts();
 		}
+
+		static void Starts() => Each(b => !b.started, b => { b.started = true; Call(b, "Start"); });
 
 		static void Each(Func<MonoBehaviour, bool> when, Action<MonoBehaviour> act)
 		{
