@@ -52,7 +52,7 @@ public static class Program
 				default: Console.WriteLine("? commands: send, text, mouse, key, touch, wait, show, quit"); return;
 			}
 		}
-		catch (Exception e) when (!(e is OutOfMemoryException))
+		catch (Exception e)
 		{
 			Console.WriteLine("? " + e.Message);
 			return;

@@ -165,10 +165,10 @@ namespace UnityEngine
 			hold++;
 			T made;
 			try { made = build(); } finally { hold--; }
-			var made_ = live.Skip(first).ToList();
-			foreach (var g in made_.Where(g => g.transform.parent == null))
+			var fresh = live.Skip(first).ToList();
+			foreach (var g in fresh.Where(g => g.transform.parent == null))
 				Debug.Log("+ " + g.name);
-			foreach (var b in made_.SelectMany(g => g.parts.OfType<MonoBehaviour>()).ToList())
+			foreach (var b in fresh.SelectMany(g => g.parts.OfType<MonoBehaviour>()).ToList())
 				Wake(b);
 			return made;
 		}
