@@ -110,13 +110,13 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void VictoryCompletesTheLevelLightsTwoStarsAndNextPlaysTheNextLevel()
+	public void VictoryCompletesTheLevelLightsThreeStarsAndNextPlaysTheNextLevel()
 	{
 		Match(5, play: true);
 		Do("touch Ball Goal");
 		Wait(4.1f);
 		Assert.True(LevelsMap.IsLevelOpen(6));
-		Assert.Equal(new[] { true, true, false }, new[] { "Star1", "Star2", "Star3" }.Select(s => Get<UISprite>(s).enabled));
+		Assert.Equal(new[] { true, true, true }, new[] { "Star1", "Star2", "Star3" }.Select(s => Get<UISprite>(s).enabled));
 		Do("send VictoryMenu OnNextButtonClick");
 		Assert.Equal(6, GameManager.levelno);
 		Assert.NotNull(Find("Level-6"));

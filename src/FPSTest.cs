@@ -29,9 +29,8 @@ public class FPSTest : MonoBehaviour {
 			GetComponent<UILabel>().text = "FPS = " + fpsRate.ToString("f2");
 			
 			if(fpsRate < 30){
-				// Adds only one frame's deltaTime per half-second check, so this grows far slower
-				// than real time.
-				totalTime += Time.deltaTime;
+				// Adds the half-second interval that this check covers.
+				totalTime += updateInterval;
 			
 				if(totalTime > 2){
 					checkFPSforEveryPlay();	

@@ -18,7 +18,7 @@ public class RayDestroy : MonoBehaviour {
 	}
 	/// <summary>
 	/// Deletes anything hit more than 5 units ahead along this object's forward ray, out to 500
-	/// units, unless its root is tagged "Player".
+	/// units, unless its root is the main camera or is tagged "Player".
 	/// </summary>
 	void FixedUpdate()
 	{
@@ -27,7 +27,7 @@ public class RayDestroy : MonoBehaviour {
 		{
 			Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.forward) *hit1.distance, Color.yellow);
 
-			if(hit1.distance >5 && hit1.collider.transform.root.gameObject != Camera.main && hit1.collider.transform.root.gameObject.tag != "Player")
+			if(hit1.distance >5 && hit1.collider.transform.root.gameObject != Camera.main.gameObject && hit1.collider.transform.root.gameObject.tag != "Player")
 			{
 				Debug.Log("destroying: " + hit1.collider.name);
 				Destroy(hit1.collider.gameObject);

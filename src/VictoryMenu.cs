@@ -12,8 +12,7 @@ public class VictoryMenu  : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// The score is fixed at 1000 and then parsed back, so two stars are always lit and the
-		// third never is.
+		// The score is fixed at 1000 and then parsed back, so all three stars are always lit.
 		scorelabel.text = "1000";
 		// The level is recorded as complete as soon as the victory menu opens.
 		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.CompleteLevel(GameManager.levelno);
@@ -27,6 +26,7 @@ public class VictoryMenu  : MonoBehaviour {
 		{
 				star1.enabled = true;
 				star2.enabled = true;
+				star3.enabled = true;
 		}
 	}
 
