@@ -48,9 +48,7 @@ public class ControllerScript : MonoBehaviour {
 		
 		// A new array is built on every call, so callers can change it without affecting later
 		// calls.
-		string[] teamsArray = new string[19]{"England","Brazil","Canada","China","Russia","Germany","India","Italy","Japan","South Korea","North Korea","Mexico","Pakistan","France","Spain","Thailand","Turkey","USA","Poland"};
-		
-		return teamsArray;
+		return new string[]{"England","Brazil","Canada","China","Russia","Germany","India","Italy","Japan","South Korea","North Korea","Mexico","Pakistan","France","Spain","Thailand","Turkey","USA","Poland"};
 	}
 	
 	public static bool isFacebookSharingEnabled(){

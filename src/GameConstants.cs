@@ -68,13 +68,11 @@ public class GameConstants {
 	
 	public static string getPlayerName()
 	{
-		string name = PlayerPrefs.GetString("playerName", string.Empty);
-		return name;
+		return PlayerPrefs.GetString("playerName", string.Empty);
 	}
 	
 	public static int getPlayerAge(){
 		// With nothing saved, the age is 1.
-		int age = PlayerPrefs.GetInt("playerAge",1);
-		return age;
+		return PlayerPrefs.GetInt("playerAge",1);
 	}
 }

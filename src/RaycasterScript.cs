@@ -31,9 +31,8 @@ public class RaycasterScript : MonoBehaviour {
 			// once closer than 2 units.
 			if(hit1.distance <7 && tutorialMenu.isPlayingTutorial)
 			{
-				string hurdleName = hit1.collider.name;
 				// Collider names need at least three characters for this Substring.
-				hurdleName = hurdleName.Substring(0,3);
+				string hurdleName = hit1.collider.name.Substring(0,3);
 
 				if(hurdleName == "Hur")
 				{

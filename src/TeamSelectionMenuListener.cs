@@ -138,7 +138,6 @@ int uiflag = 0;
 		age = option1.value ? 1 : option2.value ? 2 : 3;
 		PlayerPrefs.SetInt("playerAge", age);
 		GameConstants.saveMySelectedTeam();
-        GameConstants.saveMySelectedTeam();
 		Debug.Log(GameConstants.mySelectedTeam);
 
 		status.text = "updated";
