@@ -77,7 +77,7 @@ public class HudManager : MonoBehaviour {
 					
 				}
 				
-				Final_position = Initial_position = new Vector3(0f,0f,0f);
+				Final_position = Initial_position = Vector3.zero;
 			}
 			
 		}
@@ -95,7 +95,7 @@ public class HudManager : MonoBehaviour {
 					gmInstance.RotateFieldRight();
 				}
 				
-				Final_position = Initial_position = new Vector3(0f,0f,0f);
+				Final_position = Initial_position = Vector3.zero;
 				playerInstance.JumpPlayer();
 			}
 		}

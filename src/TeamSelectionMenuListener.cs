@@ -100,7 +100,7 @@ int uiflag = 0;
 		team1Logo.spriteName = arrayOfTeamLogo[indexOfTeam1 % arrayOfTeamLogo.Length];
 		GameConstants.mySelectedTeam = arrayOfTeamLogo[indexOfTeam1 % arrayOfTeamLogo.Length];
 		// The logo is scaled to zero and then tweened back to full size over 0.05 s.
-		team1Logo.gameObject.transform.localScale =  new Vector3(0,0,0);
+		team1Logo.gameObject.transform.localScale =  Vector3.zero;
 		iTween.ScaleTo(team1Logo.gameObject,iTween.Hash("x",1,"y",1,"z",1, "Time",0.05f));
 		
 	}
@@ -113,7 +113,7 @@ int uiflag = 0;
 
 		team1Logo.spriteName = arrayOfTeamLogo[indexOfTeam1 % arrayOfTeamLogo.Length];
 		GameConstants.mySelectedTeam = arrayOfTeamLogo[indexOfTeam1 % arrayOfTeamLogo.Length];
-		team1Logo.gameObject.transform.localScale =  new Vector3(0,0,0);
+		team1Logo.gameObject.transform.localScale =  Vector3.zero;
 		iTween.ScaleTo(team1Logo.gameObject,iTween.Hash("x",1,"y",1,"z",1, "Time",0.05f,"EaseType","easeOutBounce"));
 	}
 

@@ -15,7 +15,7 @@ public class VictoryMenu  : MonoBehaviour {
 		// The score is fixed at 1000 and then parsed back, so all three stars are always lit.
 		scorelabel.text = "1000";
 		// The level is recorded as complete as soon as the victory menu opens.
-		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.CompleteLevel(GameManager.levelno);
+		LevelsMap.CompleteLevel(GameManager.levelno);
 
 		score = int.Parse(scorelabel.text);
 		star1.enabled = false;
